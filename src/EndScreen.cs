@@ -1,0 +1,85 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public class EndScreen : MonoBehaviour
+{
+	public Text messTxt;
+	public Text timeTxt;
+	public Text scorTxt;
+	public Text lifeTxt;
+	public Text leaveTxt;
+	private float endTime;
+	private int finScore;
+	private int reLives;
+	// Start is called before the first frame update
+	void Start()
+	{
+		gameResults();
+	}
+
+	// Update is called once per frame
+	void Update()
+	{
+		if (Input.GetKeyDown(KeyCode.Escape))
+		{
+			SceneManager.LoadScene("MainMenu");
+		}
+	}
+
+	/// <summary>
+	/// The win keys are checked first, so a win shows even if older loss keys are also present;
+	/// each key is deleted once shown.
+	/// </summary>
+	private void gameResults()
+	{
+		if (PlayerPrefs.HasKey("WinTime") && PlayerPrefs.HasKey("WinScore") && PlayerPrefs.HasKey("WinLives"))
+		{
+			string mess = "Thank You For Playing! Here are you're results:";
+			messTxt.text = mess;
+
+			endTime = PlayerPrefs.GetFloat("WinTime");
+			// Splits seconds into mm:ss, e.g. 125.7 gives minutes 2 and seconds 5, shown as
+			// "02:05".
+			int minutes = Mathf.FloorToInt(endTime / 60);
+			int seconds = Mathf.FloorToInt(endTime - minutes * 60);
+			string formattedTime = string.Format("{0:00}:{1:00}", minutes, seconds);
+			timeTxt.text = "Game Time: " + formattedTime;
+			PlayerPrefs.DeleteKey("WinTime");
+
+			finScore = PlayerPrefs.GetInt("WinScore");
+			string scor = "Final Score: " + finScore;
+			scorTxt.text = scor;
+			PlayerPrefs.DeleteKey("WinScore");
+
+			reLives = PlayerPrefs.GetInt("WinLives");
+			string life = "Remaining Lives: " + reLives;
+			lifeTxt.text = life;
+			PlayerPrefs.DeleteKey("WinLives");
+
+			string leave = "Press 'Esc' to return to Main Menu.";
+			leaveTxt.text = leave;
+		}
+		else if (PlayerPrefs.HasKey("DTime") && PlayerPrefs.HasKey("DScore"))
+		{
+			string mess = "Sorry! You lost all your lives! Here are you're results:";
+			messTxt.text = mess;
+
+			endTime = PlayerPrefs.GetFloat("DTime");
+			int minutes = Mathf.FloorToInt(endTime / 60);
+			int seconds = Mathf.FloorToInt(endTime - minutes * 60);
+			string formattedTime = string.Format("{0:00}:{1:00}", minutes, seconds);
+			timeTxt.text = "Game Time: " + formattedTime;
+			PlayerPrefs.DeleteKey("DTime");
+
+			finScore = PlayerPrefs.GetInt("DScore");
+			string scor = "Final Score: " + finScore;
+			scorTxt.text = scor;
+			PlayerPrefs.DeleteKey("DScore");
+
+			string leave = "Press 'Esc' to return to Main Menu.";
+			leaveTxt.text = leave;
+
+		}
+	}
+}

@@ -1,0 +1,38 @@
+using UnityEngine;
+
+public class GoalScript : MonoBehaviour
+{
+	float rotationSpeed = 72f;
+	float changeMatTime = 0f;
+	public Material[] goalShade;
+	public MeshRenderer rend;
+
+	// Start is called before the first frame update
+	void Start()
+	{
+		rend = GetComponent<MeshRenderer>();
+		rend.enabled = true;
+	}
+
+	// Update is called once per frame
+	void Update()
+	{
+		// Rotation is per frame, not per second, so spin speed depends on frame rate.
+		transform.Rotate(0, rotationSpeed, 0);
+		changeMatTime += Time.deltaTime;
+		// The material alternates every 5 seconds across a 10-second cycle, so goalShade needs at
+		// least two entries.
+		if (changeMatTime < 5f)
+		{
+			rend.material = goalShade[0];
+		}
+		if (changeMatTime >= 5f)
+		{
+			rend.material = goalShade[1];
+		}
+		if (changeMatTime >= 10f)
+		{
+			changeMatTime = 0;
+		}
+	}
+}

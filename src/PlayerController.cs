@@ -1,0 +1,268 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+/// <summary>
+/// Handles movement for three camera modes, lives, respawning, the run timer, and the results
+/// passed to the end screen.
+/// </summary>
+public class PlayerController : MonoBehaviour
+{
+	public Rigidbody solider;
+	public float moveSpeed, jumpStrength;
+	private Vector3 moveInput;
+	private Vector3 moveVelocity;
+	private float minimumX = -35f, maximumX = 35f;
+	private float minimumY = -360f, maximumY = 360f;
+	private float sensitivtyX = 5f, sensitivtyY = 5f;
+	private float rotationX = 0f, rotationY = 90f;
+	public int lives;
+	public Text livesTxt;
+	public float timer;
+	public Text timerText;
+	public Transform respawnPoint;
+	public GunController gun;
+	public CapsuleCollider playerColide;
+	public bool isGrounded;
+	public Camera sideScroll, topDown, firstPerson;
+	// Start is called before the first frame update
+	void Start()
+	{
+		solider = GetComponent<Rigidbody>();
+		playerColide = GetComponent<CapsuleCollider>();
+		sideScroll.enabled = true;
+		topDown.enabled = false;
+		firstPerson.enabled = false;
+		lives = 3;
+		SetLivesCounter();
+	}
+
+	// Update is called once per frame
+	void Update()
+	{
+		// The label shows the previous frame's time, one frame behind.
+		SetTimer();
+		timer += Time.deltaTime;
+
+		if (Input.GetKeyDown(KeyCode.Alpha1))
+		{
+			sideScroll.enabled = true;
+			topDown.enabled = false;
+			firstPerson.enabled = false;
+		}
+		if (Input.GetKeyDown(KeyCode.Alpha2))
+		{
+			sideScroll.enabled = false;
+			topDown.enabled = true;
+			firstPerson.enabled = false;
+		}
+		if (Input.GetKeyDown(KeyCode.Alpha3))
+		{
+			sideScroll.enabled = false;
+			topDown.enabled = false;
+			firstPerson.enabled = true;
+		}
+		// Exactly one camera is enabled at a time, and the enabled one picks the control scheme.
+		if (sideScroll.enabled)
+		{
+			Cursor.lockState = CursorLockMode.None;
+			// Side view pins the body to z = 100 so movement stays on a single plane.
+			solider.position = new Vector3(solider.position.x, solider.position.y, 100);
+			if (Input.GetKey(KeyCode.RightArrow))
+			{
+				// Facing is snapped to 90 or 270 degrees and motion is a translate along the
+				// facing, not a physics force.
+				transform.eulerAngles = new Vector3(solider.rotation.x, 90f, solider.rotation.z);
+				solider.angularVelocity = Vector3.zero;
+				transform.Translate(Vector3.forward * moveSpeed * Time.deltaTime);
+			}
+			else if (Input.GetKey(KeyCode.LeftArrow))
+			{
+				transform.eulerAngles = new Vector3(solider.rotation.x, 270f, solider.rotation.z);
+				solider.angularVelocity = Vector3.zero;
+				transform.Translate(Vector3.forward * moveSpeed * Time.deltaTime);
+
+			}
+			if (Input.GetKeyDown(KeyCode.UpArrow) && isGrounded)
+			{
+				solider.velocity = new Vector3(solider.velocity.x, jumpStrength, solider.velocity.z);
+			}
+			if (Input.GetKeyDown(KeyCode.Space))
+			{
+				gun.isFiring = true;
+			}
+			if (Input.GetKeyUp(KeyCode.Space))
+			{
+				gun.isFiring = false;
+			}
+		}
+		else if (topDown.enabled)
+		{
+			Cursor.lockState = CursorLockMode.None;
+			// Vertical input drives world x and horizontal drives negative z, matching how the
+			// top-down camera is oriented.
+			moveInput = new Vector3(Input.GetAxisRaw("Vertical"), 0.0f, -Input.GetAxisRaw("Horizontal"));
+			moveVelocity = moveInput * moveSpeed;
+
+			Ray cameraRay = topDown.ScreenPointToRay(Input.mousePosition);
+			// Aiming casts the mouse onto the y = 0 plane and turns only around y at the body's
+			// height.
+			Plane groundPlane = new Plane(Vector3.up, Vector3.zero);
+			float rayLength;
+			if (groundPlane.Raycast(cameraRay, out rayLength))
+			{
+				Vector3 pointToLook = cameraRay.GetPoint(rayLength);
+				Debug.DrawLine(cameraRay.origin, pointToLook, Color.blue);
+				transform.LookAt(new Vector3(pointToLook.x, solider.position.y, pointToLook.z));
+			}
+
+			if (Input.GetKeyDown(KeyCode.Space) && isGrounded)
+			{
+				solider.velocity = new Vector3(solider.velocity.x, jumpStrength, solider.velocity.z);
+			}
+			if (Input.GetMouseButtonDown(0))
+			{
+				gun.isFiring = true;
+			}
+			else if (Input.GetMouseButtonUp(0))
+			{
+				gun.isFiring = false;
+			}
+		}
+		else if (firstPerson.enabled)
+		{
+			Cursor.lockState = CursorLockMode.Confined;
+			moveInput = new Vector3(Input.GetAxisRaw("Vertical"), 0.0f, -Input.GetAxisRaw("Horizontal"));
+			// Keeps the raw input vector; it is scaled by moveSpeed in FixedUpdate.
+			moveVelocity = moveInput + firstPerson.transform.forward * Time.deltaTime;
+			solider.angularVelocity = Vector3.zero;
+			
+			if (Input.GetKeyDown(KeyCode.Space) && isGrounded)
+			{
+				solider.velocity = new Vector3(solider.velocity.x, jumpStrength, solider.velocity.z);
+			}
+			if (Input.GetMouseButtonDown(0))
+			{
+				gun.isFiring = true;
+			}
+			else if (Input.GetMouseButtonUp(0))
+			{
+				gun.isFiring = false;
+			}
+		}
+		Fall();
+		// Runs after Fall so a fatal fall is caught this same frame; the loss keys here are read
+		// by the end screen.
+		if (lives <= 0)
+		{
+			PlayerPrefs.SetFloat("DTime", timer);
+			PlayerPrefs.SetInt("DScore", ScoreManager.score);
+			SceneManager.LoadScene("EndScreen");
+		}
+	}
+	void FixedUpdate()
+	{
+		// Velocity is replaced with the input velocity, but vertical speed is kept so gravity and
+		// jumps still work.
+		if (topDown.enabled)
+		{
+			Vector3 ySpeed = new Vector3(0.0f, solider.velocity.y, 0.0f);
+			solider.velocity = moveVelocity;
+			solider.velocity += ySpeed;
+		}
+		if (firstPerson.enabled)
+		{
+			// These are per-step deltas from the mouse, so the clamp limits one step, not total
+			// pitch or yaw.
+			rotationY = Input.GetAxis("Mouse X") * sensitivtyY;
+			rotationY = Mathf.Clamp(rotationY, minimumY, maximumY);
+			transform.Rotate(0f, rotationY, 0.0f, Space.World);
+
+			rotationX = Input.GetAxis("Mouse Y") * sensitivtyX;
+			rotationX = Mathf.Clamp(rotationX, minimumX, maximumX);
+			firstPerson.transform.Rotate(-rotationX, 0.0f, 0.0f);
+
+			Vector3 ySpeed = new Vector3(0.0f, solider.velocity.y, 0.0f);
+			solider.velocity = moveVelocity * moveSpeed;
+			solider.velocity += ySpeed;
+
+		}
+	}
+	void SetTimer()
+	{
+		int minutes = Mathf.FloorToInt(timer / 60);
+		int seconds = Mathf.FloorToInt(timer - minutes * 60);
+		string formattedTime = string.Format("{0:00}:{1:00}", minutes, seconds);
+		timerText.text = formattedTime;
+	}
+	void OnCollisionEnter(Collision collision)
+	{
+		// Moving platforms set grounded on enter, and the player is parented to them so it rides
+		// along.
+		if (collision.gameObject.CompareTag("Platform") || collision.gameObject.CompareTag("Checkpoint") || collision.gameObject.CompareTag("MovingPlatform"))
+		{
+			isGrounded = true;
+		}
+		if (collision.gameObject.CompareTag("Checkpoint"))
+		{
+			// Touching a checkpoint turns it green and makes it the respawn point.
+			collision.gameObject.GetComponent<Renderer>().material.color = Color.green;
+			respawnPoint = collision.gameObject.transform;
+			Debug.Log(respawnPoint.position);
+		}
+		if (collision.gameObject.CompareTag("Coin"))
+		{
+			solider.angularVelocity = Vector3.zero;
+			collision.gameObject.SetActive(false);
+			ScoreManager.score++;
+		}
+		if (collision.gameObject.CompareTag("MovingPlatform"))
+		{
+			transform.parent = collision.transform;
+		}
+		if (collision.gameObject.tag == "EnemyShot")
+		{
+			lives--;
+			// Being shot costs a life and respawns 1 unit above the checkpoint, unlike a fall.
+			solider.transform.position = new Vector3(respawnPoint.position.x, respawnPoint.position.y + 1, respawnPoint.position.z);
+			SetLivesCounter();
+		}
+		// Touching the goal saves time, score and lives for the end screen's win branch.
+		if (collision.gameObject.tag == "Ending")
+		{
+			PlayerPrefs.SetFloat("WinTime", timer);
+			PlayerPrefs.SetInt("WinScore", ScoreManager.score);
+			PlayerPrefs.SetInt("WinLives", lives);
+			SceneManager.LoadScene("EndScreen");
+		}
+	}
+	void OnCollisionExit(Collision collision)
+	{
+		// Leaving a moving platform only unparents; grounded stays true until another platform or
+		// checkpoint is left.
+		if (collision.gameObject.CompareTag("Platform") || collision.gameObject.CompareTag("Checkpoint"))
+		{
+			isGrounded = false;
+		}
+
+		if (collision.gameObject.CompareTag("MovingPlatform"))
+		{
+			transform.parent = null;
+		}
+	}
+	void Fall()
+	{
+		// Any height at or below 22 counts as falling: a life is lost and the player returns to
+		// the respawn point, which has to be set from the start.
+		if (solider.position.y <= 22)
+		{
+			lives--;
+			solider.transform.position = respawnPoint.position;
+			SetLivesCounter();
+		}
+	}
+	void SetLivesCounter()
+	{
+		livesTxt.text = lives.ToString();
+	}
+}
