@@ -24,12 +24,7 @@ public static class Program
 	// The main menu, with no key held.
 	public static void Start()
 	{
-		if (Engine.scenes.Count == 0)
-		{
-			Engine.scenes.Add(("MainMenu", BuildMenu));
-			Engine.scenes.Add(("Level", BuildLevel));
-			Engine.scenes.Add(("EndScreen", BuildEnd));
-		}
+		Engine.scenes = new (string, Action)[] { ("MainMenu", BuildMenu), ("Level", BuildLevel), ("EndScreen", BuildEnd) };
 		Input.Reset();
 		Engine.Load(0);
 	}
@@ -40,7 +35,6 @@ public static class Program
 		switch (w.FirstOrDefault())
 		{
 			case "click":
-				// A button is pressed within a frame.
 				buttons[w[1]]();
 				Engine.Frame();
 				break;
@@ -75,8 +69,6 @@ public static class Program
 				break;
 			case "show":
 				return Show();
-			case null:
-				break;
 			default:
 				return "unknown command: " + line + "\n";
 		}
@@ -114,8 +106,8 @@ public static class Program
 	static void BuildLevel()
 	{
 		var start = Place("Start", "Checkpoint", 0, 24, 100);
-		Paint(start, new Color(1, 0, 0));
-		Paint(Place("Checkpoint", "Checkpoint", 20, 24, 100), new Color(1, 0, 0));
+		Paint(start);
+		Paint(Place("Checkpoint", "Checkpoint", 20, 24, 100));
 		Place("Ground", "Platform", 0, 23, 100);
 		Place("Lift", "MovingPlatform", 10, 24, 100);
 		Place("Coin", "Coin", 5, 25, 100);
@@ -179,7 +171,7 @@ public static class Program
 		return o;
 	}
 
-	static void Paint(GameObject o, Color color) => o.AddComponent<MeshRenderer>().material = new Material { color = color };
+	static void Paint(GameObject o) => o.AddComponent<MeshRenderer>().material = new Material { color = new Color(1, 0, 0) };
 
 	static Text Label(string name) => new GameObject(name).AddComponent<Text>();
 

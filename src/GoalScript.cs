@@ -17,8 +17,8 @@ public class GoalScript : MonoBehaviour
 	// Update is called once per frame
 	void Update()
 	{
-		// Rotation is per frame, not per second, so spin speed depends on frame rate.
-		transform.Rotate(0, rotationSpeed, 0);
+		// Turns rotationSpeed degrees a second.
+		transform.Rotate(0, rotationSpeed * Time.deltaTime, 0);
 		changeMatTime += Time.deltaTime;
 		// The material alternates every 5 seconds across a 10-second cycle, so goalShade needs at
 		// least two entries.

@@ -172,15 +172,15 @@ public class PlayerController : MonoBehaviour
 		}
 		if (firstPerson.enabled)
 		{
-			// These are per-step deltas from the mouse, so the clamp limits one step, not total
-			// pitch or yaw.
+			// Yaw turns by each mouse step; the clamp keeps the total pitch within minimumX and
+			// maximumX.
 			rotationY = Input.GetAxis("Mouse X") * sensitivtyY;
 			rotationY = Mathf.Clamp(rotationY, minimumY, maximumY);
 			transform.Rotate(0f, rotationY, 0.0f, Space.World);
 
-			rotationX = Input.GetAxis("Mouse Y") * sensitivtyX;
-			rotationX = Mathf.Clamp(rotationX, minimumX, maximumX);
-			firstPerson.transform.Rotate(-rotationX, 0.0f, 0.0f);
+			float lastX = rotationX;
+			rotationX = Mathf.Clamp(rotationX + Input.GetAxis("Mouse Y") * sensitivtyX, minimumX, maximumX);
+			firstPerson.transform.Rotate(lastX - rotationX, 0.0f, 0.0f);
 
 			Vector3 ySpeed = new Vector3(0.0f, solider.velocity.y, 0.0f);
 			solider.velocity = moveVelocity * moveSpeed;
@@ -238,9 +238,8 @@ public class PlayerController : MonoBehaviour
 	}
 	void OnCollisionExit(Collision collision)
 	{
-		// Leaving a moving platform only unparents; grounded stays true until another platform or
-		// checkpoint is left.
-		if (collision.gameObject.CompareTag("Platform") || collision.gameObject.CompareTag("Checkpoint"))
+		// Leaving any platform or checkpoint ungrounds; leaving a moving platform also unparents.
+		if (collision.gameObject.CompareTag("Platform") || collision.gameObject.CompareTag("Checkpoint") || collision.gameObject.CompareTag("MovingPlatform"))
 		{
 			isGrounded = false;
 		}

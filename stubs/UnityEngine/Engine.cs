@@ -1,6 +1,5 @@
-// Stand-in for the Unity engine: the frame loop, time, input, saved preferences, the application,
-// scene loading and labels, with only the members that src/ calls and a few for the host. No
-// physics, no renderer and no UI drawing: a label only holds its text.
+// Stand-in for the Unity engine: frames, time, input, preferences, scenes and labels, with only the
+// members that src/ calls and a few for the host. No physics, no renderer, no UI drawing.
 using System;
 using System.Linq;
 using System.Collections.Generic;
@@ -11,7 +10,7 @@ namespace UnityEngine
 	public static class Engine
 	{
 		public static readonly List<GameObject> objects = new();
-		public static readonly List<(string name, Action build)> scenes = new();
+		public static (string name, Action build)[] scenes;
 		public static string activeScene;
 		internal static object nextScene;
 		static readonly Dictionary<GameObject, float> doomed = new();
@@ -29,15 +28,12 @@ namespace UnityEngine
 		public static void Frame()
 		{
 			var live = objects.ToArray();
-			foreach (var b in Behaviours(live).Where(b => !b.started))
+			foreach (var message in new[] { "Start", "FixedUpdate", "Update", "LateUpdate" })
 			{
-				b.started = true;
-				b.Send("Start");
-			}
-			foreach (var message in new[] { "FixedUpdate", "Update", "LateUpdate" })
-			{
-				foreach (var b in Behaviours(live))
+				// Start only once, before the first Update.
+				foreach (var b in Behaviours(live).Where(b => message != "Start" || !b.started))
 				{
+					b.started = true;
 					b.Send(message);
 				}
 			}
@@ -50,7 +46,7 @@ namespace UnityEngine
 			Input.EndFrame();
 			if (nextScene != null)
 			{
-				Load(nextScene as int? ?? scenes.FindIndex(s => s.name == (string)nextScene));
+				Load(nextScene as int? ?? Array.FindIndex(scenes, s => s.name == (string)nextScene));
 			}
 		}
 
@@ -64,7 +60,7 @@ namespace UnityEngine
 		}
 
 		static IEnumerable<MonoBehaviour> Behaviours(GameObject[] live) =>
-			live.Where(o => o.activeSelf && objects.Contains(o)).SelectMany(o => o.components.OfType<MonoBehaviour>().ToArray()).Where(b => b.enabled);
+			live.Where(o => o.activeSelf).SelectMany(o => o.components.OfType<MonoBehaviour>().ToArray()).Where(b => b.enabled);
 	}
 
 	public static class Time

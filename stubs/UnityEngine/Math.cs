@@ -20,7 +20,6 @@ namespace UnityEngine
 		public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
 		public static float Distance(Vector3 a, Vector3 b) => MathF.Sqrt(Dot(a - b, a - b));
 		internal static float Dot(Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
-		internal static Vector3 Cross(Vector3 a, Vector3 b) => new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
 		internal Vector3 normalized => this * (1 / Distance(this, zero));
 		public override string ToString() => FormattableString.Invariant($"({x:F2}, {y:F2}, {z:F2})");
 	}
@@ -42,9 +41,8 @@ namespace UnityEngine
 
 		public static Vector3 operator *(Quaternion q, Vector3 v)
 		{
-			var u = new Vector3(q.x, q.y, q.z);
-			var t = Vector3.Cross(u, v) * 2;
-			return v + t * q.w + Vector3.Cross(u, t);
+			var r = q * new Quaternion(v.x, v.y, v.z, 0) * q.inverse;
+			return new Vector3(r.x, r.y, r.z);
 		}
 
 		// Unity's order: z, then x, then y.

@@ -1,6 +1,5 @@
-// Stand-in for the Unity engine: objects, components and the messages sent to them, with only the
-// members that src/ calls and a few for the host. No physics and no renderer: a Rigidbody only holds
-// its velocities, a renderer its material, and contacts come from the host.
+// Stand-in for the Unity engine: objects, components and their messages, with only the members that
+// src/ calls and a few for the host. No physics and no renderer: contacts come from the host.
 using System;
 using System.Linq;
 using System.Collections.Generic;
@@ -13,9 +12,9 @@ namespace UnityEngine
 		public string name;
 
 		// Copies the original's object with its components and their field values.
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
+		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Component
 		{
-			var source = original as GameObject ?? (original as Component).gameObject;
+			var source = original.gameObject;
 			var copy = new GameObject(source.name + "(Clone)") { tag = source.tag };
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
@@ -23,7 +22,7 @@ namespace UnityEngine
 			{
 				copy.Add((Component)c.MemberwiseClone());
 			}
-			return original == source ? copy as T : copy.components[source.components.IndexOf(original as Component)] as T;
+			return (T)copy.components[source.components.IndexOf(original)];
 		}
 
 		public static void Destroy(Object obj, float t = 0) => Engine.Destroy(obj as GameObject, t);
@@ -64,10 +63,7 @@ namespace UnityEngine
 		{
 			c.gameObject = this;
 			components.Add(c);
-			if (activeSelf)
-			{
-				c.Send("Awake");
-			}
+			c.Send("Awake");
 			return c;
 		}
 	}
@@ -76,9 +72,7 @@ namespace UnityEngine
 	{
 		public GameObject gameObject { get; internal set; }
 		public Transform transform => gameObject.transform;
-		public string tag => gameObject.tag;
 		public T GetComponent<T>() => gameObject.GetComponent<T>();
-		public bool CompareTag(string tag) => gameObject.CompareTag(tag);
 
 		// A message is found by name, public or private.
 		internal void Send(string message, params object[] args)
@@ -122,11 +116,9 @@ namespace UnityEngine
 			get => parentTransform;
 			set
 			{
-				var p = position;
-				var r = rotation;
+				var (p, r) = (position, rotation);
 				parentTransform = value;
-				position = p;
-				rotation = r;
+				(position, rotation) = (p, r);
 			}
 		}
 
