@@ -21,9 +21,9 @@ public class GameTests
 	public void The_gun_fires_once_per_rate_of_fire_while_held_and_bullets_fly_forward_for_one_and_a_half_seconds()
 	{
 		Play.Level();
-		Play.Do("press Space", "frames 26");
+		Play.Do("press Space", "frames 20");
 		Assert.Equal(2, Play.Count("PBullet(Clone)"));
-		Assert.Equal("(9.60, 25.00, 100.00)", Play.At("PBullet(Clone)"));
+		Assert.Equal("(7.20, 25.00, 100.00)", Play.At("PBullet(Clone)"));
 		Play.Do("release Space", "frames 60");
 		Assert.Equal(1, Play.Count("PBullet(Clone)"));
 		// Releasing resets the cooldown: the next press shoots at once.
