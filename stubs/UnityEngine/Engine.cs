@@ -50,7 +50,7 @@ namespace UnityEngine
 			}
 		}
 
-		// Only objects are destroyed, and a later request does not put the removal off.
+		// Only game objects are destroyed, and a later request does not put the removal off.
 		internal static void Destroy(GameObject obj, float t)
 		{
 			if (!doomed.TryGetValue(obj, out float due) || clock + t < due)
