@@ -72,13 +72,13 @@ public class PlayerController : MonoBehaviour
 			{
 				// Facing is snapped to 90 or 270 degrees and motion is a translate along the
 				// facing, not a physics force.
-				transform.eulerAngles = new Vector3(solider.rotation.x, 90f, solider.rotation.z);
+				transform.eulerAngles = new Vector3(solider.rotation.eulerAngles.x, 90f, solider.rotation.eulerAngles.z);
 				solider.angularVelocity = Vector3.zero;
 				transform.Translate(Vector3.forward * moveSpeed * Time.deltaTime);
 			}
 			else if (Input.GetKey(KeyCode.LeftArrow))
 			{
-				transform.eulerAngles = new Vector3(solider.rotation.x, 270f, solider.rotation.z);
+				transform.eulerAngles = new Vector3(solider.rotation.eulerAngles.x, 270f, solider.rotation.eulerAngles.z);
 				solider.angularVelocity = Vector3.zero;
 				transform.Translate(Vector3.forward * moveSpeed * Time.deltaTime);
 
@@ -132,9 +132,19 @@ public class PlayerController : MonoBehaviour
 		else if (firstPerson.enabled)
 		{
 			Cursor.lockState = CursorLockMode.Confined;
-			moveInput = new Vector3(Input.GetAxisRaw("Vertical"), 0.0f, -Input.GetAxisRaw("Horizontal"));
-			// Keeps the raw input vector; it is scaled by moveSpeed in FixedUpdate.
-			moveVelocity = moveInput + firstPerson.transform.forward * Time.deltaTime;
+			// Yaw turns by each mouse step; the clamp keeps the total pitch within minimumX and
+			// maximumX.
+			rotationY = Input.GetAxis("Mouse X") * sensitivtyY;
+			rotationY = Mathf.Clamp(rotationY, minimumY, maximumY);
+			transform.Rotate(0f, rotationY, 0.0f, Space.World);
+
+			float lastX = rotationX;
+			rotationX = Mathf.Clamp(rotationX + Input.GetAxis("Mouse Y") * sensitivtyX, minimumX, maximumX);
+			firstPerson.transform.Rotate(lastX - rotationX, 0.0f, 0.0f);
+
+			moveInput = new Vector3(Input.GetAxisRaw("Horizontal"), 0.0f, Input.GetAxisRaw("Vertical"));
+			// The input turned to the body's facing; it is scaled by moveSpeed in FixedUpdate.
+			moveVelocity = transform.rotation * moveInput;
 			solider.angularVelocity = Vector3.zero;
 			
 			if (Input.GetKeyDown(KeyCode.Space) && isGrounded)
@@ -172,16 +182,6 @@ public class PlayerController : MonoBehaviour
 		}
 		if (firstPerson.enabled)
 		{
-			// Yaw turns by each mouse step; the clamp keeps the total pitch within minimumX and
-			// maximumX.
-			rotationY = Input.GetAxis("Mouse X") * sensitivtyY;
-			rotationY = Mathf.Clamp(rotationY, minimumY, maximumY);
-			transform.Rotate(0f, rotationY, 0.0f, Space.World);
-
-			float lastX = rotationX;
-			rotationX = Mathf.Clamp(rotationX + Input.GetAxis("Mouse Y") * sensitivtyX, minimumX, maximumX);
-			firstPerson.transform.Rotate(lastX - rotationX, 0.0f, 0.0f);
-
 			Vector3 ySpeed = new Vector3(0.0f, solider.velocity.y, 0.0f);
 			solider.velocity = moveVelocity * moveSpeed;
 			solider.velocity += ySpeed;

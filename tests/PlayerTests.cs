@@ -66,7 +66,7 @@ public class PlayerTests
 		Play.Do("axis Mouse Y 1", "frames 10", "axis Mouse Y 0");
 		Assert.Equal("(0.00, 0.57, -0.82)", Play.Facing("FirstCamera"));
 		Play.Do("axis Vertical 1", "frames 2");
-		Assert.Equal(5, player.solider.velocity.x, 2);
+		Assert.Equal("(0.00, 0.00, -5.00)", player.solider.velocity.ToString());
 		JumpsAndFires(player, "press Space", "button down", "button up");
 	}
 

@@ -138,7 +138,6 @@ namespace UnityEngine
 
 	public static class Application
 	{
-		// For the host: whether Quit was asked.
 		public static bool quitAsked { get; private set; }
 		public static void Quit() => quitAsked = true;
 	}

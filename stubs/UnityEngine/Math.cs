@@ -33,6 +33,9 @@ namespace UnityEngine
 		internal static Quaternion identity => new Quaternion(0, 0, 0, 1);
 		internal Quaternion inverse => new Quaternion(-x, -y, -z, w);
 
+		// Euler undone, in degrees.
+		public Vector3 eulerAngles => new Vector3(MathF.Asin(2 * (w * x - y * z)), MathF.Atan2(2 * (x * z + w * y), 1 - 2 * (x * x + y * y)), MathF.Atan2(2 * (x * y + w * z), 1 - 2 * (x * x + z * z))) * (180 / MathF.PI);
+
 		public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion(
 			a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
 			a.w * b.y - a.x * b.z + a.y * b.w + a.z * b.x,
@@ -83,7 +86,6 @@ namespace UnityEngine
 
 		public Plane(Vector3 inNormal, Vector3 inPoint) => (normal, distance) = (inNormal.normalized, -Vector3.Dot(inNormal.normalized, inPoint));
 
-		// False when the ray runs beside the plane or away from it.
 		public bool Raycast(Ray ray, out float enter)
 		{
 			float along = Vector3.Dot(ray.direction, normal);

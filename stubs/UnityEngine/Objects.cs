@@ -11,7 +11,6 @@ namespace UnityEngine
 	{
 		public string name;
 
-		// Copies the original's object with its components and their field values.
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Component
 		{
 			var source = original.gameObject;
@@ -74,7 +73,6 @@ namespace UnityEngine
 		public Transform transform => gameObject.transform;
 		public T GetComponent<T>() => gameObject.GetComponent<T>();
 
-		// A message is found by name, public or private.
 		internal void Send(string message, params object[] args)
 		{
 			var method = GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
