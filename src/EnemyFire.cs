@@ -27,7 +27,7 @@ public class EnemyFire : MonoBehaviour
 			if (shotCounter <= 0)
 			{
 				shotCounter = rateOfFire;
-				BulletController newBullet = Instantiate(bullet, firePoint.position, firePoint.rotation) as BulletController;
+				BulletController newBullet = Instantiate(bullet, firePoint.position, firePoint.rotation);
 				newBullet.speed = bulletSpeed;
 			}
 		}

@@ -26,7 +26,7 @@ public class GunController : MonoBehaviour
 			if (shotCounter <= 0)
 			{
 				shotCounter = rateOfFire;
-				BulletController newBullet = Instantiate(bullet, firePoint.position, firePoint.rotation) as BulletController;
+				BulletController newBullet = Instantiate(bullet, firePoint.position, firePoint.rotation);
 				newBullet.speed = bulletSpeed;
 			}
 		}
