@@ -35,8 +35,7 @@ public class EndScreen : MonoBehaviour
 	{
 		if (PlayerPrefs.HasKey("WinTime") && PlayerPrefs.HasKey("WinScore") && PlayerPrefs.HasKey("WinLives"))
 		{
-			string mess = "Thank You For Playing! Here are you're results:";
-			messTxt.text = mess;
+			messTxt.text = "Thank You For Playing! Here are you're results:";
 
 			endTime = PlayerPrefs.GetFloat("WinTime");
 			// Splits seconds into mm:ss, e.g. 125.7 gives minutes 2 and seconds 5, shown as
@@ -48,22 +47,18 @@ public class EndScreen : MonoBehaviour
 			PlayerPrefs.DeleteKey("WinTime");
 
 			finScore = PlayerPrefs.GetInt("WinScore");
-			string scor = "Final Score: " + finScore;
-			scorTxt.text = scor;
+			scorTxt.text = "Final Score: " + finScore;
 			PlayerPrefs.DeleteKey("WinScore");
 
 			reLives = PlayerPrefs.GetInt("WinLives");
-			string life = "Remaining Lives: " + reLives;
-			lifeTxt.text = life;
+			lifeTxt.text = "Remaining Lives: " + reLives;
 			PlayerPrefs.DeleteKey("WinLives");
 
-			string leave = "Press 'Esc' to return to Main Menu.";
-			leaveTxt.text = leave;
+			leaveTxt.text = "Press 'Esc' to return to Main Menu.";
 		}
 		else if (PlayerPrefs.HasKey("DTime") && PlayerPrefs.HasKey("DScore"))
 		{
-			string mess = "Sorry! You lost all your lives! Here are you're results:";
-			messTxt.text = mess;
+			messTxt.text = "Sorry! You lost all your lives! Here are you're results:";
 
 			endTime = PlayerPrefs.GetFloat("DTime");
 			int minutes = Mathf.FloorToInt(endTime / 60);
@@ -73,12 +68,10 @@ public class EndScreen : MonoBehaviour
 			PlayerPrefs.DeleteKey("DTime");
 
 			finScore = PlayerPrefs.GetInt("DScore");
-			string scor = "Final Score: " + finScore;
-			scorTxt.text = scor;
+			scorTxt.text = "Final Score: " + finScore;
 			PlayerPrefs.DeleteKey("DScore");
 
-			string leave = "Press 'Esc' to return to Main Menu.";
-			leaveTxt.text = leave;
+			leaveTxt.text = "Press 'Esc' to return to Main Menu.";
 
 		}
 	}
