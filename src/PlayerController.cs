@@ -14,7 +14,7 @@ public class PlayerController : MonoBehaviour
 	private Vector3 moveVelocity;
 	private float minimumX = -35f, maximumX = 35f;
 	private float minimumY = -360f, maximumY = 360f;
-	private float sensitivtyX = 5f, sensitivtyY = 5f;
+	private float sensitivityX = 5f, sensitivityY = 5f;
 	private float rotationX = 0f, rotationY = 90f;
 	public int lives;
 	public Text livesTxt;
@@ -22,14 +22,14 @@ public class PlayerController : MonoBehaviour
 	public Text timerText;
 	public Transform respawnPoint;
 	public GunController gun;
-	public CapsuleCollider playerColide;
+	public CapsuleCollider playerCollide;
 	public bool isGrounded;
 	public Camera sideScroll, topDown, firstPerson;
 	// Start is called before the first frame update
 	void Start()
 	{
 		solider = GetComponent<Rigidbody>();
-		playerColide = GetComponent<CapsuleCollider>();
+		playerCollide = GetComponent<CapsuleCollider>();
 		sideScroll.enabled = true;
 		topDown.enabled = false;
 		firstPerson.enabled = false;
@@ -134,12 +134,12 @@ public class PlayerController : MonoBehaviour
 			Cursor.lockState = CursorLockMode.Confined;
 			// Yaw turns by each mouse step; the clamp keeps the total pitch within minimumX and
 			// maximumX.
-			rotationY = Input.GetAxis("Mouse X") * sensitivtyY;
+			rotationY = Input.GetAxis("Mouse X") * sensitivityY;
 			rotationY = Mathf.Clamp(rotationY, minimumY, maximumY);
 			transform.Rotate(0f, rotationY, 0.0f, Space.World);
 
 			float lastX = rotationX;
-			rotationX = Mathf.Clamp(rotationX + Input.GetAxis("Mouse Y") * sensitivtyX, minimumX, maximumX);
+			rotationX = Mathf.Clamp(rotationX + Input.GetAxis("Mouse Y") * sensitivityX, minimumX, maximumX);
 			firstPerson.transform.Rotate(lastX - rotationX, 0.0f, 0.0f);
 
 			moveInput = new Vector3(Input.GetAxisRaw("Horizontal"), 0.0f, Input.GetAxisRaw("Vertical"));
