@@ -8,7 +8,7 @@ using UnityEngine.UI;
 /// </summary>
 public class PlayerController : MonoBehaviour
 {
-	public Rigidbody solider;
+	public Rigidbody soldier;
 	public float moveSpeed, jumpStrength;
 	private Vector3 moveInput;
 	private Vector3 moveVelocity;
@@ -28,7 +28,7 @@ public class PlayerController : MonoBehaviour
 	// Start is called before the first frame update
 	void Start()
 	{
-		solider = GetComponent<Rigidbody>();
+		soldier = GetComponent<Rigidbody>();
 		playerCollide = GetComponent<CapsuleCollider>();
 		sideScroll.enabled = true;
 		topDown.enabled = false;
@@ -67,25 +67,25 @@ public class PlayerController : MonoBehaviour
 		{
 			Cursor.lockState = CursorLockMode.None;
 			// Side view pins the body to z = 100 so movement stays on a single plane.
-			solider.position = new Vector3(solider.position.x, solider.position.y, 100);
+			soldier.position = new Vector3(soldier.position.x, soldier.position.y, 100);
 			if (Input.GetKey(KeyCode.RightArrow))
 			{
 				// Facing is snapped to 90 or 270 degrees and motion is a translate along the
 				// facing, not a physics force.
-				transform.eulerAngles = new Vector3(solider.rotation.eulerAngles.x, 90f, solider.rotation.eulerAngles.z);
-				solider.angularVelocity = Vector3.zero;
+				transform.eulerAngles = new Vector3(soldier.rotation.eulerAngles.x, 90f, soldier.rotation.eulerAngles.z);
+				soldier.angularVelocity = Vector3.zero;
 				transform.Translate(Vector3.forward * moveSpeed * Time.deltaTime);
 			}
 			else if (Input.GetKey(KeyCode.LeftArrow))
 			{
-				transform.eulerAngles = new Vector3(solider.rotation.eulerAngles.x, 270f, solider.rotation.eulerAngles.z);
-				solider.angularVelocity = Vector3.zero;
+				transform.eulerAngles = new Vector3(soldier.rotation.eulerAngles.x, 270f, soldier.rotation.eulerAngles.z);
+				soldier.angularVelocity = Vector3.zero;
 				transform.Translate(Vector3.forward * moveSpeed * Time.deltaTime);
 
 			}
 			if (Input.GetKeyDown(KeyCode.UpArrow) && isGrounded)
 			{
-				solider.velocity = new Vector3(solider.velocity.x, jumpStrength, solider.velocity.z);
+				soldier.velocity = new Vector3(soldier.velocity.x, jumpStrength, soldier.velocity.z);
 			}
 			if (Input.GetKeyDown(KeyCode.Space))
 			{
@@ -113,12 +113,12 @@ public class PlayerController : MonoBehaviour
 			{
 				Vector3 pointToLook = cameraRay.GetPoint(rayLength);
 				Debug.DrawLine(cameraRay.origin, pointToLook, Color.blue);
-				transform.LookAt(new Vector3(pointToLook.x, solider.position.y, pointToLook.z));
+				transform.LookAt(new Vector3(pointToLook.x, soldier.position.y, pointToLook.z));
 			}
 
 			if (Input.GetKeyDown(KeyCode.Space) && isGrounded)
 			{
-				solider.velocity = new Vector3(solider.velocity.x, jumpStrength, solider.velocity.z);
+				soldier.velocity = new Vector3(soldier.velocity.x, jumpStrength, soldier.velocity.z);
 			}
 			if (Input.GetMouseButtonDown(0))
 			{
@@ -145,11 +145,11 @@ public class PlayerController : MonoBehaviour
 			moveInput = new Vector3(Input.GetAxisRaw("Horizontal"), 0.0f, Input.GetAxisRaw("Vertical"));
 			// The input turned to the body's facing; it is scaled by moveSpeed in FixedUpdate.
 			moveVelocity = transform.rotation * moveInput;
-			solider.angularVelocity = Vector3.zero;
+			soldier.angularVelocity = Vector3.zero;
 			
 			if (Input.GetKeyDown(KeyCode.Space) && isGrounded)
 			{
-				solider.velocity = new Vector3(solider.velocity.x, jumpStrength, solider.velocity.z);
+				soldier.velocity = new Vector3(soldier.velocity.x, jumpStrength, soldier.velocity.z);
 			}
 			if (Input.GetMouseButtonDown(0))
 			{
@@ -176,15 +176,15 @@ public class PlayerController : MonoBehaviour
 		// jumps still work.
 		if (topDown.enabled)
 		{
-			Vector3 ySpeed = new Vector3(0.0f, solider.velocity.y, 0.0f);
-			solider.velocity = moveVelocity;
-			solider.velocity += ySpeed;
+			Vector3 ySpeed = new Vector3(0.0f, soldier.velocity.y, 0.0f);
+			soldier.velocity = moveVelocity;
+			soldier.velocity += ySpeed;
 		}
 		if (firstPerson.enabled)
 		{
-			Vector3 ySpeed = new Vector3(0.0f, solider.velocity.y, 0.0f);
-			solider.velocity = moveVelocity * moveSpeed;
-			solider.velocity += ySpeed;
+			Vector3 ySpeed = new Vector3(0.0f, soldier.velocity.y, 0.0f);
+			soldier.velocity = moveVelocity * moveSpeed;
+			soldier.velocity += ySpeed;
 
 		}
 	}
@@ -212,7 +212,7 @@ public class PlayerController : MonoBehaviour
 		}
 		if (collision.gameObject.CompareTag("Coin"))
 		{
-			solider.angularVelocity = Vector3.zero;
+			soldier.angularVelocity = Vector3.zero;
 			collision.gameObject.SetActive(false);
 			ScoreManager.score++;
 		}
@@ -224,7 +224,7 @@ public class PlayerController : MonoBehaviour
 		{
 			lives--;
 			// Being shot costs a life and respawns 1 unit above the checkpoint, unlike a fall.
-			solider.transform.position = new Vector3(respawnPoint.position.x, respawnPoint.position.y + 1, respawnPoint.position.z);
+			soldier.transform.position = new Vector3(respawnPoint.position.x, respawnPoint.position.y + 1, respawnPoint.position.z);
 			SetLivesCounter();
 		}
 		// Touching the goal saves time, score and lives for the end screen's win branch.
@@ -253,10 +253,10 @@ public class PlayerController : MonoBehaviour
 	{
 		// Any height at or below 22 counts as falling: a life is lost and the player returns to
 		// the respawn point, which has to be set from the start.
-		if (solider.position.y <= 22)
+		if (soldier.position.y <= 22)
 		{
 			lives--;
-			solider.transform.position = respawnPoint.position;
+			soldier.transform.position = respawnPoint.position;
 			SetLivesCounter();
 		}
 	}

@@ -10,7 +10,7 @@ public class PlayerTests
 	static void JumpsAndFires(PlayerController player, string jump, string fire, string stop)
 	{
 		Play.Do("touch Player Ground", jump, "frames 1");
-		Assert.Equal(8, player.solider.velocity.y);
+		Assert.Equal(8, player.soldier.velocity.y);
 		Play.Do(fire, "frames 1");
 		Assert.True(player.gun.isFiring);
 		Play.Do(stop, "frames 1");
@@ -41,7 +41,7 @@ public class PlayerTests
 		Assert.Equal("(0.00, 25.00, 100.00)", Play.At("Player"));
 		Assert.Equal("(-1.00, 0.00, 0.00)", Play.Facing("Player"));
 		Play.Do("press UpArrow", "frames 1", "release UpArrow");
-		Assert.Equal(0, player.solider.velocity.y);
+		Assert.Equal(0, player.soldier.velocity.y);
 		JumpsAndFires(player, "press UpArrow", "press Space", "release Space");
 	}
 
@@ -49,9 +49,9 @@ public class PlayerTests
 	public void Top_down_drives_x_and_minus_z_turns_to_the_pointer_jumps_and_fires_with_the_button()
 	{
 		var player = Play.Level();
-		player.solider.velocity = new Vector3(0, 3, 0);
+		player.soldier.velocity = new Vector3(0, 3, 0);
 		Play.Do("press Alpha2", "axis Vertical 1", "axis Horizontal 1", "mouse 800 300", "frames 2");
-		Assert.Equal("(5.00, 3.00, -5.00)", player.solider.velocity.ToString());
+		Assert.Equal("(5.00, 3.00, -5.00)", player.soldier.velocity.ToString());
 		Assert.Equal("(0.00, 0.00, -1.00)", Play.Facing("Player"));
 		JumpsAndFires(player, "press Space", "button down", "button up");
 	}
@@ -66,7 +66,7 @@ public class PlayerTests
 		Play.Do("axis Mouse Y 1", "frames 10", "axis Mouse Y 0");
 		Assert.Equal("(0.00, 0.57, -0.82)", Play.Facing("FirstCamera"));
 		Play.Do("axis Vertical 1", "frames 2");
-		Assert.Equal("(0.00, 0.00, -5.00)", player.solider.velocity.ToString());
+		Assert.Equal("(0.00, 0.00, -5.00)", player.soldier.velocity.ToString());
 		JumpsAndFires(player, "press Space", "button down", "button up");
 	}
 
@@ -137,7 +137,7 @@ public class PlayerTests
 		Assert.Equal("(0.00, 31.00, 100.00)", Play.At("Player"));
 		Play.Do("leave Player Lift", "put Lift 10 24 100", "press UpArrow", "frames 1");
 		Assert.Equal("(0.00, 31.00, 100.00)", Play.At("Player"));
-		Assert.Equal(0, player.solider.velocity.y);
+		Assert.Equal(0, player.soldier.velocity.y);
 	}
 
 	[Fact]
